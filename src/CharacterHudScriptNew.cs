@@ -70,13 +70,13 @@ public class CharacterHudScriptNew: MonoBehaviour {
 		if(Input.GetKeyDown(KeyCode.Escape) && !NotEnoughCoinsHud.active)
 		{
 	
-				Application.LoadLevel("TempleRun");
+				Application.LoadLevel("templeRun");
 		}
 	}
 
 	void HomeBtnClick()
 	{
-		Application.LoadLevel("TempleRun");
+		Application.LoadLevel("templeRun");
 	}
 	
 	void LeaderBoardBtnClick()

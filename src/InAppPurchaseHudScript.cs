@@ -28,7 +28,7 @@ public class InAppPurchaseHudScript : MonoBehaviour {
 		if(Input.GetKeyDown(KeyCode.Escape))
 		{		
 				// Back reloads the whole scene instead of returning to the previous HUD.
-				Application.LoadLevel("TempleRun");
+				Application.LoadLevel("templeRun");
 		}
 	}
 	

@@ -1,0 +1,4 @@
+public enum PlayerAnimations
+{
+	None, Run, Jump, Roll, DeadOne, DeadTwo, Hit, LeftStep, RightStep, Kick
+}
