@@ -4,6 +4,7 @@ using System.Linq;
 using Host;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -71,6 +72,67 @@ namespace Tests
 			Engine.Out = Console.Out;
 			CheckErrors();
 			File.Delete(Prefs);
+		}
+	}
+}
+
+namespace Tests
+{
+	/// <summary>What a run's tests look at and place, through the scene's own objects and scripts.</summary>
+	public static class Run
+	{
+		/// <summary>From the splash into a run, past the tutorial unless the prefs say otherwise.</summary>
+		public static Game Start(params string[] prefLines)
+		{
+			Game g = Game.AtMenu(prefLines.Length == 0 ? new[] { "TUTORIAL=1" } : prefLines);
+			g.Run("click PlayClickBtn");
+			return g;
+		}
+
+		public static GameObject Player => Game.Find("Main Player");
+		public static PlayerControllerScript Controller => Player.GetComponent<PlayerControllerScript>();
+		public static MainScript Main => Game.Script<MainScript>();
+		public static ScoreManager Score => Game.Script<ScoreManager>();
+		public static ObjectPoolingScript Pool => Game.Script<ObjectPoolingScript>();
+		public static ZombieChase Chaser => Game.Script<ZombieChase>("ZombieChase");
+
+		/// <summary>A point in the player's lane, this far ahead.</summary>
+		public static Vector3 Ahead(float distance, float height = 0f)
+		{
+			Transform p = Player.transform;
+			return new Vector3(p.position.x, height, p.position.z) + p.forward * distance;
+		}
+
+		/// <summary>Places pooled obstacle `index` this far ahead in the player's lane.</summary>
+		public static GameObject Obstacle(int index, float distance)
+		{
+			Pool.PlaceObstacleForTutorial(index, Ahead(distance));
+			return Pool._obstaclePoolArr[index];
+		}
+
+		/// <summary>Places a pooled coin this far ahead, as ObjectPoolingScript does.</summary>
+		public static GameObject Coin(float distance, float sideways = 0f)
+		{
+			GameObject coin = Pool._coinPool.First(c => !c.active);
+			coin.SetActiveRecursively(true);
+			coin.GetComponent<CoinsScript>().ActivateObject(Ahead(distance, 1f) + Player.transform.right * sideways, Player);
+			return coin;
+		}
+
+		/// <summary>Places the pooled power-up with this tag ahead, as ObjectPoolingScript's placing does.</summary>
+		public static GameObject PowerUp(string tag, float distance)
+		{
+			GameObject p = Pool._powerUpsPoolArr.First(x => x.tag == tag);
+			p.transform.position = Ahead(distance, 1f);
+			p.SetActiveRecursively(true);
+			return p;
+		}
+
+		/// <summary>A zombie from the platforms' own prefab, this far ahead.</summary>
+		public static GameObject Zombie(float distance)
+		{
+			GameObject prefab = Engine.All.First(g => g.name == "StartPoint").GetComponent<WaypointsScript>().zombie;
+			return (GameObject)Object.Instantiate(prefab, Ahead(distance), Player.transform.rotation);
 		}
 	}
 }

@@ -1,0 +1,122 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	public class RunTests
+	{
+		[Fact]
+		public void ARunGrowsTheTrackAndTheDistanceWhileTheCameraAndChaserFollow()
+		{
+			using var g = Run.Start();
+			g.Run("wait 300");
+			int distance = Run.Score.distance;
+			Assert.InRange(distance, 290, 300);
+			Assert.InRange(int.Parse(Game.Text("UI Root/GamePlayHUD/ScoreLabel")), distance - 1, distance);
+			Assert.Equal("1x", Game.Text("UI Root/GamePlayHUD/MultiplyerLabel"));
+			Assert.InRange(Run.Player.transform.position.z, 240f, 255f);
+			Assert.InRange(Run.Player.transform.position.z - Game.Find("Main Camera").transform.position.z, 14f, 25f);
+			Assert.InRange(Run.Player.transform.position.z - Game.Find("ZombieChase").transform.position.z, 4f, 31f);
+			var platforms = Engine.All.Where(o => o.name.EndsWith("(Clone)") && o.GetComponentInChildren<WaypointsScript>() != null).ToList();
+			Assert.InRange(platforms.Count, 6, 7);
+			Assert.All(platforms, p => Assert.True(p.transform.position.z > Run.Player.transform.position.z - 160f, "passed pieces are destroyed"));
+			Assert.True(Run.Pool._obstaclePoolArr.Any(o => o.active) || Run.Pool._coinPool.Any(c => c.active), "things are placed on the track ahead");
+			g.Run("wait 10");
+			Assert.True(Run.Score.distance > distance);
+		}
+
+		[Fact]
+		public void SwipesChangeLaneJumpAndRollOrKick()
+		{
+			using var g = Run.Start();
+			g.Run("wait 30", "swipe left", "wait 10");
+			Assert.Equal(-5.5f, Run.Player.transform.position.x, 2);
+			g.Run("swipe left", "wait 10");
+			Assert.Equal(0, Run.Controller.playerLane);
+			g.Run("swipe right", "wait 10", "swipe right", "wait 10");
+			Assert.Equal(5.5f, Run.Player.transform.position.x, 2);
+			g.Run("wait 20", "swipe up", "wait 5");
+			Assert.True(Run.Player.transform.position.y > 2f);
+			Assert.Equal(PlayerAnimations.Jump, Run.Controller.playerAnimation);
+			g.Run("wait 40", "swipe down");
+			Assert.Contains(Run.Controller.playerAnimation, new[] { PlayerAnimations.Roll, PlayerAnimations.Kick });
+		}
+
+		[Fact]
+		public void MouseDragsSteerWhenTouchIsOne()
+		{
+			using var g = Run.Start("TUTORIAL=1", "Touch=1");
+			g.Run("wait 30", "swipe right", "wait 10");
+			Assert.Equal(2, Run.Controller.playerLane);
+		}
+
+		[Fact]
+		public void ALeftSwipeInTheTurnZoneTakesTheCorner()
+		{
+			using var g = Game.AtMenu("TUTORIAL=1");
+			Game.Script<CreateScript>().platformID = 1;
+			g.Run("click PlayClickBtn", "wait 450");
+			Assert.True(Run.Controller.isTurnStarted, "inside the turn zone");
+			g.Run("swipe left", "wait 60");
+			Assert.Equal(270f, Run.Player.transform.eulerAngles.y, 1);
+			Assert.Equal(GameState.GameRunning, Run.Main.gameState);
+			Assert.Equal(1, Run.Controller.playerLane);
+			float x = Run.Player.transform.position.x;
+			g.Run("wait 30");
+			Assert.True(Run.Player.transform.position.x < x - 20f, "runs on along the new track");
+		}
+
+		[Fact]
+		public void RunningIntoTheTurnWallEndsTheRunAndCountsTheTurn()
+		{
+			using var g = Game.AtMenu("TUTORIAL=1");
+			Game.Script<CreateScript>().platformID = 1;
+			g.Run("click PlayClickBtn", "wait 600");
+			Assert.Equal(GameState.GameOver, Run.Main.gameState);
+			Assert.Equal(PlayerAnimations.DeadOne, Run.Controller.playerAnimation);
+			Assert.Equal(1, PlayerPrefs.GetInt("Turn"));
+		}
+
+		[Fact]
+		public void CoinsAddToTheRunAndHideWithTheCoinSound()
+		{
+			using var g = Run.Start();
+			g.Run("wait 10");
+			GameObject[] coins = { Run.Coin(10), Run.Coin(14), Run.Coin(18) };
+			g.Run("wait 30");
+			Assert.Equal(3, Run.Score.coins);
+			Assert.All(coins, c => Assert.False(c.active));
+			Assert.Equal(3, Game.Script<AudioSource>("Main Camera/AudioManager").played.Count(c => c.name == "coin"));
+			Assert.Equal("3", Game.Text("UI Root/GamePlayHUD/CoinText"));
+		}
+
+		[Fact]
+		public void TheCoinDoublerDoublesAndTheMagnetPullsCoinsIn()
+		{
+			using var g = Run.Start();
+			g.Run("wait 10");
+			Run.PowerUp("CoinDouble", 8);
+			Run.PowerUp("Magnet", 16);
+			g.Run("wait 30");
+			Assert.Equal(PlayerState.CoinDoubler, Run.Main.playerState);
+			Assert.Equal(PlayerState.Magnetron, Run.Main.playerStateTwo);
+			Run.Coin(15, 5.5f);
+			g.Run("wait 30");
+			Assert.Equal(2, Run.Score.coins);
+		}
+
+		[Fact]
+		public void PatternCoinsHideWithTheCoinSound()
+		{
+			using var g = Run.Start();
+			g.Run("wait 10");
+			Run.Pool.PlaceCoinPattern(Run.Ahead(10), Run.Player.transform.rotation);
+			GameObject pattern = Run.Pool.coinPatternArr.First(p => p.active);
+			g.Run("wait 50");
+			Assert.All(pattern.transform.Cast<Transform>().Where(t => t.tag == "CoinPat"), t => Assert.False(t.gameObject.active));
+			Assert.Equal(8, Game.Script<AudioSource>("Main Camera/AudioManager").played.Count);
+			Assert.Equal(0, Run.Score.coins);
+		}
+	}
+}
