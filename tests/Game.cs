@@ -103,9 +103,10 @@ namespace Tests
 			return new Vector3(p.position.x, height, p.position.z) + p.forward * distance;
 		}
 
-		/// <summary>Places pooled obstacle `index` this far ahead in the player's lane.</summary>
-		public static GameObject Obstacle(int index, float distance)
+		/// <summary>Places a free pooled obstacle of this kind this far ahead in the player's lane.</summary>
+		public static GameObject Obstacle(string kind, float distance)
 		{
+			int index = System.Array.FindIndex(Pool._obstaclePoolArr, o => o.name == kind && !o.active);
 			Pool.PlaceObstacleForTutorial(index, Ahead(distance));
 			return Pool._obstaclePoolArr[index];
 		}

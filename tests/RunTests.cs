@@ -120,3 +120,142 @@ namespace Tests
 		}
 	}
 }
+
+namespace Tests
+{
+	public class HitTests
+	{
+		[Fact]
+		public void AFirstHitStumblesASecondWithTheChaserInViewEndsTheRun()
+		{
+			using var g = Run.Start();
+			int saved = PlayerPrefs.GetInt("COINS");
+			g.Run("wait 240");
+			Assert.False(Run.Chaser.isZombieVisible);
+			GameObject drum = Run.Obstacle("Drum", 12);
+			g.Run("wait 20");
+			Assert.Equal(GameState.GameRunning, Run.Main.gameState);
+			Assert.True(Run.Chaser.hit, "the chaser closes in");
+			Assert.True(drum.transform.GetChild(0).GetComponent<Collider>().isTrigger);
+			g.Run("wait 60");
+			Assert.True(Run.Chaser.isZombieVisible);
+			Run.Obstacle("Stone", 10);
+			int mark = g.Mark;
+			g.Run("wait 20");
+			Assert.Equal(GameState.GameOver, Run.Main.gameState);
+			Assert.Equal(PlayerAnimations.DeadTwo, Run.Controller.playerAnimation);
+			Assert.Contains("[flurry] event: Obstacle hit by stone", g.Since(mark));
+			int distance = Run.Score.distance, coins = Run.Score.coins;
+			g.Run("wait 30");
+			Assert.False(Game.Active("UI Root/GameOverHUD"));
+			g.Run("wait 40");
+			Assert.True(Game.Active("UI Root/GameOverHUD"));
+			Assert.Equal(coins.ToString(), Game.Text("UI Root/GameOverHUD/CoinsValue"));
+			Assert.Equal(distance.ToString(), Game.Text("UI Root/GameOverHUD/DistanceValue"));
+			Assert.Equal(saved + coins, PlayerPrefs.GetInt("COINS"));
+			Assert.Equal(distance, PlayerPrefs.GetInt("SCORE"));
+			Assert.Contains(distance, ScoreManager.highscores);
+
+			g.Run("click HomeScreen", "wait 2", "click HighScoreBtnClick", "wait 1");
+			Assert.Equal(distance.ToString(), Game.Text("UI Root/LeaderBoardHUD/Score2"));
+			Assert.Equal(System.DateTime.Now.Date.ToShortDateString(), Game.Text("UI Root/LeaderBoardHUD/Date2"));
+			Assert.Equal("NA", Game.Text("UI Root/LeaderBoardHUD/Score0"));
+		}
+
+		[Fact]
+		public void TheScoreTableKeepsTheThreeBestWithTheirDates()
+		{
+			using var g = Game.AtMenu("0highscore=100", "0date=a", "1highscore=300", "1date=b", "2highscore=500", "2date=c");
+			Run.Score.GetLocalScoreData(200);
+			Assert.Equal(new[] { 200, 300, 500 }, new[] { 0, 1, 2 }.Select(i => PlayerPrefs.GetInt(i + "highscore")));
+			Assert.Equal("b", PlayerPrefs.GetString("1date"));
+			Run.Score.GetLocalScoreData(50);
+			Assert.Equal(200, PlayerPrefs.GetInt("0highscore"));
+		}
+
+		[Fact]
+		public void RollingIntoAZombieKnocksItAwayForFifteenCoins()
+		{
+			using var g = Run.Start();
+			g.Run("wait 30");
+			GameObject zombie = Run.Zombie(18);
+			g.Run("swipe down", "wait 30");
+			Assert.Equal(15, Run.Score.coins);
+			Assert.True(zombie.rigidbody.velocity.sqrMagnitude > 0, "knocked away");
+			Assert.Equal(GameState.GameRunning, Run.Main.gameState);
+		}
+
+		[Fact]
+		public void RunningIntoAZombieWithTheChaserInViewEndsTheRun()
+		{
+			using var g = Run.Start();
+			g.Run("wait 30");
+			Run.Zombie(12);
+			g.Run("wait 30");
+			Assert.Equal(GameState.GameOver, Run.Main.gameState);
+			Assert.Equal(0, Run.Score.coins);
+		}
+	}
+
+	public class PowerUpTests
+	{
+		[Fact]
+		public void AShieldIsTakenShownOnTheBarAndClearsObstacles()
+		{
+			using var g = Run.Start();
+			g.Run("wait 30");
+			Run.PowerUp("Shield", 8);
+			g.Run("wait 15");
+			Assert.Equal(PlayerState.Invincible, Run.Main.playerState);
+			Assert.Equal("shield", Game.Sprite("UI Root/GamePlayHUD/MultiplyerIcon"));
+			Assert.True(Game.Active("Main Player/shield_power"));
+			Assert.Contains("powerup", Game.Script<AudioSource>("Main Camera/AudioManager").played.Select(c => c.name));
+			GameObject drum = Run.Obstacle("Drum", 10);
+			g.Run("wait 20");
+			Assert.False(drum.active);
+			Assert.Equal(GameState.GameRunning, Run.Main.gameState);
+		}
+
+		[Fact]
+		public void ASprintSpeedsUpShowsTheTornadoAndHidesTheCharacter()
+		{
+			using var g = Run.Start();
+			g.Run("wait 30");
+			Run.PowerUp("Sprinter", 8);
+			g.Run("wait 15");
+			Assert.Equal(70f, Run.Main.playerSpeed);
+			Assert.True(Game.Active("Main Player/Tornado"));
+			Assert.False(Game.Active("Main Player/animation"));
+			g.Run("wait 420");
+			Assert.Equal(50f, Run.Main.playerSpeed);
+			Assert.False(Game.Active("Main Player/Tornado"));
+			Assert.True(Game.Active("Main Player/animation"));
+		}
+
+		[Fact]
+		public void TwoSlotsHoldPowerUpsForSevenPlusThreeSecondsALevel()
+		{
+			using var g = Run.Start("TUTORIAL=1", "MAGNET=1");
+			g.Run("wait 30");
+			Run.PowerUp("Multiplier", 8);
+			Run.PowerUp("Magnet", 14);
+			g.Run("wait 20");
+			Assert.Equal(PlayerState.DoubleScorer, Run.Main.playerState);
+			Assert.Equal(PlayerState.Magnetron, Run.Main.playerStateTwo);
+			Assert.Equal("2x", Game.Text("UI Root/GamePlayHUD/MultiplyerLabel"));
+			GameObject third = Run.PowerUp("CoinDouble", 8);
+			g.Run("wait 20");
+			Assert.True(third.active, "no free slot: the power-up stays");
+			float bar = Game.Find("UI Root/GamePlayHUD/SecondProgressBar").GetComponent<UISlider>().sliderValue;
+			g.Run("wait 60");
+			Assert.Equal(bar - 0.1f, Game.Find("UI Root/GamePlayHUD/SecondProgressBar").GetComponent<UISlider>().sliderValue, 2);
+			g.Run("wait 400");
+			Assert.Equal(PlayerState.Ordinary, Run.Main.playerState);
+			Assert.Equal(PlayerState.Magnetron, Run.Main.playerStateTwo);
+			g.Run("wait 120");
+			Assert.Equal(PlayerState.Ordinary, Run.Main.playerStateTwo);
+			Assert.False(Game.Active("UI Root/GamePlayHUD/SecondProgressBar"));
+			Assert.Equal("1x", Game.Text("UI Root/GamePlayHUD/MultiplyerLabel"));
+		}
+	}
+}
