@@ -259,3 +259,82 @@ namespace Tests
 		}
 	}
 }
+
+namespace Tests
+{
+	public class PauseTutorialEffectTests
+	{
+		[Fact]
+		public void BackInARunPausesAndResumeHomeAndRestartDoWhatTheySay()
+		{
+			using var g = Run.Start();
+			g.Run("wait 30", "key escape", "wait 40");
+			Assert.Equal(GameState.GamePaused, Run.Main.gameState);
+			Assert.Equal(0f, Time.timeScale);
+			Assert.Equal(56.9537f, Game.Find("UI Root/GamePauseHUD/MovingPanel").transform.localPosition.x, 2);
+			float z = Run.Player.transform.position.z;
+			g.Run("wait 30");
+			Assert.Equal(z, Run.Player.transform.position.z);
+
+			g.Run("click ResumeClickBtn", "wait 40");
+			Assert.Equal(GameState.GameRunning, Run.Main.gameState);
+			Assert.False(Game.Active("UI Root/GamePauseHUD"));
+			Assert.True(Run.Player.transform.position.z > z);
+
+			g.Run("pause");
+			Assert.Equal(GameState.GamePaused, Run.Main.gameState);
+			g.Run("click RestartClickBtn", "wait 2");
+			Assert.Equal(1f, Time.timeScale);
+			Assert.True(Game.Active("UI Root/GamePlayHUD"));
+			Assert.Equal(GameState.GameRunning, Run.Main.gameState);
+
+			g.Run("key escape", "click HomeClickBtn", "wait 2");
+			Assert.True(Game.Active("UI Root/MainMenuHUD"));
+			Assert.NotEqual(GameState.GameRunning, Run.Main.gameState);
+		}
+
+		[Fact]
+		public void TheFirstRunShowsTheTutorialPromptsInOrderAndSavesIt()
+		{
+			using var g = Run.Start("TUTORIAL=0");
+			var shown = new System.Collections.Generic.List<string>();
+			for (int i = 0; i < 60 * 40 && shown.Count < 4; i++)
+			{
+				Run.Main.playerState = PlayerState.Invincible;
+				g.Run("wait 1");
+				foreach (string prompt in new[] { "Roll", "Jump", "Right", "Left" })
+					if (Game.Active("UI Root/" + prompt + "Prompt") && !shown.Contains(prompt)) shown.Add(prompt);
+			}
+			Assert.Equal(new[] { "Roll", "Jump", "Right", "Left" }, shown);
+			Assert.Equal(1, PlayerPrefs.GetInt("TUTORIAL"));
+			g.Run("wait 70");
+			Assert.False(Game.Active("UI Root/LeftPrompt"), "each prompt shows for a second");
+		}
+
+		[Fact]
+		public void EffectsPlayOnceAndHide()
+		{
+			using var g = Game.AtMenu("TUTORIAL=1");
+			Assert.True(Game.Active("Main Player/FX_powerUp"));
+			g.Run("wait 100");
+			Assert.False(Game.Active("Main Player/FX_powerUp"), "the particle effect hides when its animation ends");
+			Assert.False(Game.Active("Main Player/BoostFX"));
+			Assert.False(Game.Active("Main Player/ShieldFX"), "the texture strip hides after its last frame");
+			Assert.Equal("shieldfx_3", Run.Controller.shieldObj.renderer.material.mainTexture.name);
+			g.Run("click PlayClickBtn", "wait 30");
+			Run.PowerUp("Shield", 8);
+			Run.PowerUp("Sprinter", 20);
+			g.Run("wait 30");
+			GameObject tornado = Game.Find("Main Player/Tornado");
+			string first = tornado.renderer.material.mainTexture.name;
+			g.Run("wait 4");
+			Assert.NotEqual(first, tornado.renderer.material.mainTexture.name);
+			Quaternion spin = Game.Find("Main Player/shield_power").transform.rotation;
+			g.Run("wait 1");
+			Assert.NotEqual(spin.y, Game.Find("Main Player/shield_power").transform.rotation.y);
+			Run.Main.gameState = GameState.GameOver;
+			g.Run("wait 1");
+			Assert.False(Game.Active("Main Player/shield_power"));
+		}
+	}
+}
