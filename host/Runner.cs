@@ -34,7 +34,11 @@ namespace Host
 			switch (w[0])
 			{
 				case "wait": Frames(w.Length > 1 ? int.Parse(w[1], CultureInfo.InvariantCulture) : 1); return true;
-				case "click": return w.Length > 1 && Click(w[1], w.Length > 2 ? string.Join(" ", w.Skip(2)) : null);
+				case "click":
+					if (w.Length < 2) return false;
+					Click(w[1], w.Length > 2 ? string.Join(" ", w.Skip(2)) : null);
+					Frames(1);
+					return true;
 				case "key":
 					if (w.Length < 2) return false;
 					Input.SetKey(w[1], true); Frames(1);
@@ -49,20 +53,19 @@ namespace Host
 			return false;
 		}
 
-		/// <summary>A tap on the button whose handler is the method: sent to the named active object, or else to the first active object with a script that has it.</summary>
-		public bool Click(string method, string target)
+		/// <summary>A tap, taking one frame, on the button whose handler is the method: sent to the named active object, or else to the first active object with a script that has it.</summary>
+		public void Click(string method, string target)
 		{
 			if (target != null)
 			{
 				GameObject go = GameObject.Find(target);
-				if (go == null) { Engine.Print("no active object " + target); return true; }
-				go.SendMessage(method);
-				return true;
+				if (go == null) Engine.Print("no active object " + target);
+				else go.SendMessage(method);
+				return;
 			}
 			GameObject button = Engine.All.FirstOrDefault(g => g.active && g.GetComponents<MonoBehaviour>().Any(mb => mb.enabled && Engine.Handles(mb, method)));
 			if (button == null) Engine.Print("no active button for " + method);
 			else button.SendMessage(method);
-			return true;
 		}
 
 		/// <summary>A finger swipe over three frames, which also drives the mouse as a phone does.</summary>

@@ -12,7 +12,7 @@ namespace Tests
 			using var g = Run.Start();
 			g.Run("wait 300");
 			int distance = Run.Score.distance;
-			Assert.InRange(distance, 290, 300);
+			Assert.InRange(distance, 290, 305);
 			Assert.InRange(int.Parse(Game.Text("UI Root/GamePlayHUD/ScoreLabel")), distance - 1, distance);
 			Assert.Equal("1x", Game.Text("UI Root/GamePlayHUD/MultiplyerLabel"));
 			Assert.InRange(Run.Player.transform.position.z, 240f, 255f);

@@ -50,8 +50,10 @@ public class InvEquipment : MonoBehaviour
 	/// <summary>Puts the item into its base item's slot; gives back the item it replaced.</summary>
 	public InvGameItem Equip(InvGameItem item) => Replace(item.baseItem.slot, item);
 
+	/// <summary>Puts the item into the slot and gives back the slot's item; an item of another slot is given back.</summary>
 	public InvGameItem Replace(InvBaseItem.Slot slot, InvGameItem item)
 	{
+		if (item != null && item.baseItem.slot != slot) return item;
 		InvGameItem previous = GetItem(slot);
 		if (item == null) items.Remove(slot); else items[slot] = item;
 		return previous;

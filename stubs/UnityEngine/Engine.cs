@@ -43,9 +43,10 @@ namespace UnityEngine
 
 		public static void Print(string line) => Out.WriteLine(line);
 
-		/// <summary>Forgets every object, timer and setting of a previous run.</summary>
+		/// <summary>Ends a previous run: its objects are destroyed, its timers and settings forgotten.</summary>
 		public static void Reset()
 		{
+			foreach (GameObject go in Live().Where(g => g.transform.parent == null).ToList()) DestroyNow(go);
 			objects.Clear(); toDestroy.Clear(); invokes.Clear(); routines.Clear(); Errors.Clear();
 			loading = 0; pendingLevel = null; LoadedLevel = null; QuitRequested = false; FrameCount = 0;
 			Time.Reset();
