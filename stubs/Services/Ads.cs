@@ -2,8 +2,8 @@
 // prints what the phone would show, and the banner's state is kept.
 using UnityEngine;
 
-public enum AdMobAndroidAd { BANNER, SMART_BANNER }
-public enum AdMobAdPlacement { TOP_CENTER, BOTTOM_CENTER }
+public enum AdMobAndroidAd { SMART_BANNER }
+public enum AdMobAdPlacement { TOP_CENTER }
 
 public static class AdMobAndroid
 {

@@ -3,7 +3,7 @@
 using System;
 using UnityEngine;
 
-public enum TapjoyViewType { OFFERWALL, FULLSCREEN_AD, DAILY_REWARD_AD, VIDEO_AD }
+public enum TapjoyViewType { OFFERWALL }
 
 public static class TapjoyPlugin
 {

@@ -6,7 +6,6 @@ namespace UnityEngine
 	{
 		public readonly string className;
 		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
-		public void Call(string methodName, params object[] args) => Engine.Print("[android] " + className + "." + methodName + "(" + string.Join(", ", args) + ")");
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject

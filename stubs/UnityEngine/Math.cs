@@ -8,7 +8,6 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) : this(x, y, 0f) { }
 		internal Vector3(SN.Vector3 v) : this(v.X, v.Y, v.Z) { }
 		internal SN.Vector3 N => new SN.Vector3(x, y, z);
 
@@ -80,7 +79,6 @@ namespace UnityEngine
 		/// <summary>Unity's order: z, then x, then y, which is System.Numerics' roll, pitch, yaw.</summary>
 		public static Quaternion Euler(float x, float y, float z) => new Quaternion(SN.Quaternion.CreateFromYawPitchRoll(y * Deg, x * Deg, z * Deg));
 		public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
-		public static Quaternion AngleAxis(float angle, Vector3 axis) => new Quaternion(SN.Quaternion.CreateFromAxisAngle(SN.Vector3.Normalize(axis.N), angle * Deg));
 		public static Quaternion Inverse(Quaternion q) => new Quaternion(SN.Quaternion.Inverse(q.N));
 
 		public Vector3 eulerAngles

@@ -24,7 +24,6 @@ namespace UnityEngine
 		public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
 		internal Object ShallowCopy() => (Object)MemberwiseClone();
 
-		public static Object Instantiate(Object original) => Engine.Instantiate(original, null, null);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Instantiate(original, position, rotation);
 		public static void Destroy(Object obj) => Engine.Destroy(obj);
 		public static void DontDestroyOnLoad(Object target)
@@ -49,7 +48,6 @@ namespace UnityEngine
 		public Transform transform { get; private set; }
 		public GameObject gameObject => this;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -142,7 +140,6 @@ namespace UnityEngine
 		public Transform transform => gameObject.transform;
 		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-		public T GetComponentInChildren<T>() where T : Component => gameObject.GetComponentInChildren<T>();
 		public Renderer renderer => gameObject.renderer;
 		public Collider collider => gameObject.collider;
 		public Rigidbody rigidbody => gameObject.rigidbody;
@@ -222,7 +219,6 @@ namespace UnityEngine
 			set => localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value;
 		}
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 		public Vector3 forward => rotation * Vector3.forward;
 		public Vector3 right => rotation * Vector3.right;
 		public Vector3 up => rotation * Vector3.up;
@@ -242,6 +238,5 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform Find(string name) => FindChild(name);
 	}
 }

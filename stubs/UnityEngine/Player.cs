@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public enum RuntimePlatform { Android, WindowsEditor }
 	public enum SleepTimeout { NeverSleep = -1, SystemSetting = -2 }
-	public enum KeyCode { None, Escape, Space, Return, Backspace, LeftArrow, RightArrow, UpArrow, DownArrow }
+	public enum KeyCode { None, Escape, Space }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
@@ -109,14 +109,12 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) => Write(key, value.ToString());
 		public static string GetString(string key) => values.TryGetValue(key, out string v) ? v : "";
 		public static void SetString(string key, string value) => Write(key, value);
-		public static bool HasKey(string key) => values.ContainsKey(key);
 	}
 
 	public static class Application
 	{
 		public static RuntimePlatform platform => RuntimePlatform.Android;
 		public static int targetFrameRate;
-		public static string loadedLevelName => Engine.LoadedLevel;
 		/// <summary>Loads the scene at the end of this frame, as Unity does.</summary>
 		public static void LoadLevel(string name) => Engine.RequestLevel(name);
 		public static void OpenURL(string url) => Engine.Print("[url] " + url);
@@ -139,6 +137,5 @@ namespace UnityEngine
 	{
 		public static void Log(object message) => Engine.Print("[log] " + message);
 		public static void LogWarning(object message) => Engine.Print("[warning] " + message);
-		public static void LogError(object message) => Engine.Print("[error] " + message);
 	}
 }

@@ -8,7 +8,6 @@ namespace UnityEngine
 {
 	public class Texture : Object
 	{
-		public Texture() { }
 		public Texture(string name) { this.name = name; }
 	}
 	public class Texture2D : Texture
@@ -40,7 +39,6 @@ namespace UnityEngine
 		public bool isVisible => visible;
 		internal override void OnCopied() => material = material.Copy();
 	}
-	public class MeshRenderer : Renderer { }
 
 	public class Camera : Behaviour
 	{
@@ -52,7 +50,6 @@ namespace UnityEngine
 	{
 		public float length = 1f;
 		public WrapMode wrapMode;
-		public AnimationClip() { }
 		public AnimationClip(string name, float length) { this.name = name; this.length = length; }
 	}
 
@@ -63,7 +60,6 @@ namespace UnityEngine
 		public float time;
 		public WrapMode wrapMode;
 		public bool enabled;
-		public string name => clip.name;
 	}
 
 	public class Animation : Behaviour
@@ -126,7 +122,6 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public bool mute;
-		public AudioClip clip;
 		/// <summary>The clips this source has played, in order.</summary>
 		public readonly List<AudioClip> played = new List<AudioClip>();
 		public void PlayOneShot(AudioClip clip) { if (!mute) played.Add(clip); }
