@@ -166,6 +166,9 @@ namespace Host
 					Box(Obj("Body", ob), new Vector3(0, 1, 0), new Vector3(3, 2, 2), false, "Obstacles");
 					break;
 			}
+			// A collider made a trigger by a stumble turns solid again when the obstacle goes back to the pool.
+			foreach (Transform part in ob.transform)
+				if (!part.gameObject.collider.isTrigger) Add<SlidingObstacleTriggerScript>(part.gameObject);
 			return Hidden(ob);
 		}
 

@@ -136,8 +136,11 @@ namespace Tests
 			g.Run("wait 20");
 			Assert.Equal(GameState.GameRunning, Run.Main.gameState);
 			Assert.True(Run.Chaser.hit, "the chaser closes in");
-			Assert.True(drum.transform.GetChild(0).GetComponent<Collider>().isTrigger);
+			Collider body = drum.transform.GetChild(0).GetComponent<Collider>();
+			Assert.True(body.isTrigger);
 			g.Run("wait 60");
+			Assert.False(drum.active, "passed obstacles go back to the pool");
+			Assert.False(body.isTrigger, "and turn solid again");
 			Assert.True(Run.Chaser.isZombieVisible);
 			Run.Obstacle("Stone", 10);
 			int mark = g.Mark;

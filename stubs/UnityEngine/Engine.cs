@@ -216,6 +216,8 @@ namespace UnityEngine
 			if (obj is GameObject go)
 			{
 				foreach (Transform child in go.transform.children.ToList()) DestroyNow(child.gameObject);
+				// Every script is disabled before any part of the object goes, as in Unity.
+				SetActive(go, false);
 				foreach (Component c in go.components.ToList()) DestroyNow(c);
 				go.destroyed = true;
 				go.transform.parent?.children.Remove(go.transform);
