@@ -56,7 +56,7 @@ public class TweenPosition : MonoBehaviour
 
 	void Update()
 	{
-		factor = duration > 0f ? factor + Engine.UnscaledDeltaTime / duration : 1f;
+		factor = duration > 0f ? factor + Time.unscaledDeltaTime / duration : 1f;
 		transform.localPosition = Vector3.Lerp(from, to, factor);
 		if (factor >= 1f) enabled = false;
 	}

@@ -23,7 +23,6 @@ namespace UnityEngine
 		public static string LoadedLevel { get; private set; }
 		public static bool QuitRequested { get; internal set; }
 		public static int FrameCount { get; private set; }
-		public static float UnscaledDeltaTime => Time.unscaledDeltaTime;
 
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<Object> toDestroy = new List<Object>();
