@@ -54,7 +54,7 @@ namespace Host
 			GameObject leader = Obj("LeaderBoardHUD", ui);
 			GameObject touch = Obj("TouchSelectHUD", ui);
 			GameObject inapp = Obj("InAppPurchaseHUD", ui);
-			GameObject short_ = Obj("NotEnoughCoinsHUD", ui);
+			GameObject notEnough = Obj("NotEnoughCoinsHUD", ui);
 			GameObject rate = Obj("RateDialogBox", ui);
 
 			// Main menu
@@ -108,7 +108,7 @@ namespace Host
 
 			// Power-up shop (the boost screen)
 			StoreScript st = Add<StoreScript>(shop);
-			st.InAppGameObj = inapp; st.ourGangHud = gang; st.NotEnoughCoinsHud = short_; st.MainMenuHUD = menu; st.ShopHUD = shop;
+			st.InAppGameObj = inapp; st.ourGangHud = gang; st.NotEnoughCoinsHud = notEnough; st.MainMenuHUD = menu; st.ShopHUD = shop;
 			st.Facebook_button = Button("FacebookButton", shop, "like");
 			st.Facebooklabel = Label("FacebookLabel", shop, "Like us: 1000 coins");
 			st.TotalUserCoins = Label("TotalCoins", shop);
@@ -126,7 +126,7 @@ namespace Host
 
 			// Me screen: the character shop
 			CharacterHudScriptNew ch = Add<CharacterHudScriptNew>(me);
-			ch.NotEnoughCoinsHud = short_; ch.scoreManagerScript = score; ch.InAppHud = inapp; ch.LeaderBoardHud = leader;
+			ch.NotEnoughCoinsHud = notEnough; ch.scoreManagerScript = score; ch.InAppHud = inapp; ch.LeaderBoardHud = leader;
 			ch.Main_menuHUD = menu; ch.CharacterHUD = me;
 			ch.TotalCoinLabel = Label("TotalCoins", me);
 			ch.JosphSelectedImage = Sprite<UISprite>("JosephSelected", me, "blank");
@@ -181,9 +181,9 @@ namespace Host
 			ie.TotalSpecialPowerupForBuy = Label("Powerups", inapp);
 
 			// Not-enough-coins popup and the rate dialog
-			NotEnoughCoinsHudScr ne = Add<NotEnoughCoinsHudScr>(short_);
+			NotEnoughCoinsHudScr ne = Add<NotEnoughCoinsHudScr>(notEnough);
 			ne.InAppPurchaseHud = inapp; ne.BoostHud = shop; ne.characterHud = me;
-			Label("Message", short_, "Not enough coins");
+			Label("Message", notEnough, "Not enough coins");
 			Label("Message", rate, "Rate this app?");
 
 			click.Main_menuHUD = menu; click.Game_playHUD = play; click.Game_pauseHUD = pause; click.MovingPanel_GamePauseHUD = panel;
@@ -192,7 +192,7 @@ namespace Host
 			main.clickManager = click; main.scoreManager = score;
 			score.clickManagerScript = click;
 
-			foreach (GameObject hidden in new[] { play, pause, over, shop, me, gang, mission, leader, touch, inapp, short_, rate,
+			foreach (GameObject hidden in new[] { play, pause, over, shop, me, gang, mission, leader, touch, inapp, notEnough, rate,
 				click.DailyCoinsToken, score.MissionToken, main.Roll, main.Jump, main.Left, main.Right })
 				Hidden(hidden);
 		}
