@@ -109,7 +109,9 @@ namespace UnityEngine
 			}
 		}
 
-		static List<MonoBehaviour> Behaviours() => Live().Where(g => g.active).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+		/// <summary>The components of this type on the active objects, in scene order.</summary>
+		internal static List<T> Active<T>() => Live().Where(g => g.active).SelectMany(g => g.components.OfType<T>()).ToList();
+		static List<MonoBehaviour> Behaviours() => Active<MonoBehaviour>();
 
 		static void RunStarts()
 		{

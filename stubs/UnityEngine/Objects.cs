@@ -33,7 +33,7 @@ namespace UnityEngine
 		}
 		public static Object[] FindObjectsOfType(Type type)
 		{
-			var found = Engine.Live().Where(g => g.active).SelectMany(g => g.components).Where(type.IsInstanceOfType).ToArray();
+			var found = Engine.Active<Component>().Where(type.IsInstanceOfType).ToArray();
 			Array result = Array.CreateInstance(type, found.Length);
 			Array.Copy(found, result, found.Length);
 			return (Object[])result;

@@ -84,14 +84,14 @@ namespace UnityEngine
 		static readonly HashSet<(Collider, Collider)> overlaps = new HashSet<(Collider, Collider)>();
 		static void ResetPhysics() => overlaps.Clear();
 
-		internal static IEnumerable<Collider> Colliders() => Live().Where(g => g.active).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.Alive);
+		internal static IEnumerable<Collider> Colliders() => Active<Collider>().Where(c => c.Alive);
 
 		static bool Moves(GameObject go) => go.GetComponent<Rigidbody>() != null || go.GetComponent<CharacterController>() != null;
 
 		/// <summary>Moves the rigid bodies, then sends trigger enter and exit for pairs with a moving body in them.</summary>
 		static void StepPhysics()
 		{
-			foreach (Rigidbody rb in Live().Where(g => g.active).SelectMany(g => g.components.OfType<Rigidbody>()).ToList())
+			foreach (Rigidbody rb in Active<Rigidbody>())
 			{
 				rb.transform.position = rb.transform.position + rb.velocity * Time.deltaTime;
 				if (rb.angularVelocity.sqrMagnitude > 0) rb.transform.Rotate(rb.angularVelocity * (Time.deltaTime * 57.3f));

@@ -135,7 +135,7 @@ namespace UnityEngine
 			Camera cam = Camera.main;
 			if (cam == null) return;
 			Vector3 eye = cam.transform.position, look = cam.transform.forward;
-			foreach (Renderer r in Live().Where(g => g.active).SelectMany(g => g.components.OfType<Renderer>()).ToList())
+			foreach (Renderer r in Active<Renderer>())
 			{
 				Vector3 d = r.transform.position - eye;
 				bool seen = r.enabled && Vector3.Dot(d, look) > 0 && d.magnitude <= cam.farClipPlane;
@@ -147,7 +147,7 @@ namespace UnityEngine
 
 		static void StepAnimations()
 		{
-			foreach (Animation a in Live().Where(g => g.active).SelectMany(g => g.components.OfType<Animation>()).ToList()) a.Step(Time.deltaTime);
+			foreach (Animation a in Active<Animation>()) a.Step(Time.deltaTime);
 		}
 	}
 }
