@@ -73,7 +73,7 @@ namespace Host
 		static void BuildSplash()
 		{
 			GameObject splash = Obj("Splash");
-			GameObject texture = Obj("SplashTexture", splash);
+			GameObject texture = Obj("SplashTexture", Obj("UI Root"));
 			Add<UITexture>(texture);
 			SplashScript script = Add<SplashScript>(splash);
 			script.splashGo = texture;

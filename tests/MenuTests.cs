@@ -21,6 +21,7 @@ namespace Tests
 			Assert.Contains("[billing] init", o);
 			Assert.Equal("templeRun", Engine.LoadedLevel);
 			Assert.True(Game.Active("Splash"), "the splash object survives the load");
+			Assert.Empty(UnityEngine.Object.FindObjectsOfType(typeof(UITexture)));
 		}
 
 		[Fact]
