@@ -226,8 +226,11 @@ namespace UnityEngine
 			}
 			else if (obj is Component c)
 			{
-				if (c is MonoBehaviour mb && mb.awoken && mb.enabled && c.gameObject.active) Call(mb, "OnDisable", null);
-				if (c is MonoBehaviour m2 && m2.awoken) Call(m2, "OnDestroy", null);
+				if (c is MonoBehaviour mb && mb.awoken)
+				{
+					if (mb.enabled && c.gameObject.active) Call(mb, "OnDisable", null);
+					Call(mb, "OnDestroy", null);
+				}
 				c.destroyed = true;
 				if (!(c is Transform)) c.gameObject.components.Remove(c);
 				invokes.RemoveAll(i => i.mb == c);

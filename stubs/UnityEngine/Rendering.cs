@@ -78,15 +78,14 @@ namespace UnityEngine
 		public bool IsPlaying(string name) => this[name]?.enabled == true;
 		public bool Play() => clip != null && Play(clip.name);
 		public bool Play(string name) => Play(name, PlayMode.StopSameLayer);
-		/// <summary>Plays the clip from its start and stops the others (one layer here).</summary>
+		/// <summary>Plays the clip, from its start unless it is already playing, and stops the others (one layer here).</summary>
 		public bool Play(string name, PlayMode mode)
 		{
 			AnimationState s = this[name];
 			if (s == null) return false;
-			bool wasPlaying = s.enabled;
+			if (!s.enabled) s.time = 0f;
 			Stop();
 			s.enabled = true;
-			if (!wasPlaying || s.wrapMode == WrapMode.Once || s.wrapMode == WrapMode.Default) s.time = wasPlaying ? s.time : 0f;
 			return true;
 		}
 		public void CrossFade(string name)
