@@ -103,8 +103,8 @@ namespace Host
 
 			// Game over HUD
 			Add<GameOverBachHandleScript>(over);
-			main.scoreLabel = Label("CoinsValue", over);
-			main.coinLabel = Label("DistanceValue", over);
+			main.coinLabel = Label("CoinsValue", over);
+			main.scoreLabel = Label("DistanceValue", over);
 
 			// Power-up shop (the boost screen)
 			StoreScript st = Add<StoreScript>(shop);

@@ -86,8 +86,8 @@ public class MainScript: MonoBehaviour {
 			// Calling GameOver view.
 			clickManager.CallingGameOver();
 			//show the score label
-			scoreLabel.text = scoreManager.coins.ToString();
-			coinLabel.text = scoreManager.distance.ToString();
+			scoreLabel.text = scoreManager.distance.ToString();
+			coinLabel.text = scoreManager.coins.ToString();
 			//send distance of gameover 
 			scoreManager.GetLocalScoreData(scoreManager.distance);
 			//save the current coins
@@ -130,10 +130,16 @@ public class MainScript: MonoBehaviour {
 		if (playerState == powerUpState)
 		{
 			powerValue = 180;
+			CancelInvoke("ResetToOriginal");
+			CancelInvoke("DecreaseValueOne");
+			ChangeStateOne();
 		}
 		else if (playerStateTwo == powerUpState)
 		{
 			powerValueTwo = 180;
+			CancelInvoke("ResetToOriginalSecond");
+			CancelInvoke("DecreaseValueTwo");
+			ChangeStateTwo();
 		}
 		
 		if (playerState == PlayerState.Ordinary && playerStateTwo != powerUpState)

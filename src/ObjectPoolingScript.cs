@@ -94,7 +94,7 @@ public class ObjectPoolingScript : MonoBehaviour
 	
 	//Function for selecting objects from the pool.
 	//We search the pool for the first object which is
-	//not active in the game hierarchy and return it.
+	//not active in the game hierarchy and return it, or null when all are in use.
 	private GameObject SelectFromPool()
 	{
 		int _idx = 0;
@@ -108,12 +108,13 @@ public class ObjectPoolingScript : MonoBehaviour
 			_idx ++;
 		}
 		//we return selected prefab from the pool.
-		return _obstaclePoolArr[_idx];
+		return _idx < _obstaclePoolArr.Length ? _obstaclePoolArr[_idx] : null;
 	}
 	
 	//Placing Obstacles of the granted distance to next obstacle.
 	private void SetObjectInScene(GameObject _gObj, Vector3 _pos, GameObject go)
 	{
+		if(_gObj == null) return;
 		//to fetch previous left or right lane and avoid selecting 
 		//left or right lane again.
 		FetchPreviousIndex(_gObj);
@@ -186,6 +187,8 @@ public class ObjectPoolingScript : MonoBehaviour
 		//choose random index from the selected random array.
 		int selectedRndIdx = RandomNumber(randomArr);
 		
+		//if every candidate is in use (active in scene) there is none to place.
+		if(System.Array.TrueForAll(randomArr, idx => _powerUpsPoolArr[idx].active)) return null;
 		//if selected random index's object is in use (active in scene)
 		//then re-select the random index.
 		//repeat this process until we get gameobject which is not in use.
@@ -214,6 +217,7 @@ public class ObjectPoolingScript : MonoBehaviour
 	//we are just required to set position of the functionality to work.
 	void PlaceObjectAtPoint(GameObject _gObj, Vector3 _pos, Quaternion rotationAngle)
 	{
+		if(_gObj == null) return;
 		//direct placing of the object
 		_gObj.transform.position = _pos;
 		//direct placing of the object rotation.
@@ -224,6 +228,7 @@ public class ObjectPoolingScript : MonoBehaviour
 	
 	void PlaceRotatedObjectAtPoint(GameObject _gObj, Vector3 _pos, Quaternion _rotation)
 	{
+		if(_gObj == null) return;
 		//direct placing of the object
 		_gObj.transform.position = _pos;
 		//direct placing of the object rotation.

@@ -93,6 +93,7 @@ public class PlayerControllerScript : MonoBehaviour
 			_character = transform.FindChild("girlv2");
 			_character.gameObject.SetActiveRecursively(true);
 		}
+		charMaterial = _character.FindChild(charSelect == 0 || charSelect == 1 ? "low_poly3" : "girl").gameObject.renderer.material;
 
 	}
 	void Update () 
@@ -144,6 +145,7 @@ public class PlayerControllerScript : MonoBehaviour
 	}
 
 	int charSelect;
+	Material charMaterial;
 	public Texture[] charTextureArr;
 	ScoreManager scoreManager;
 	private void UseCharacterControllerAccel()
@@ -253,7 +255,7 @@ public class PlayerControllerScript : MonoBehaviour
 			if(UnityEngine.Random.value > 0.5)
 			{
 				playerAnimation = PlayerAnimations.Roll;
-				StartCoroutine(ResetAnimation(_character.animation[_animationClip[4].name].clip.length));
+				StartCoroutine(ResetAnimation(_character.animation[_animationClip[4].name].clip.length / rollAnimSpeed));
 			}
 			else
 			{
@@ -599,11 +601,11 @@ public class PlayerControllerScript : MonoBehaviour
 
    void InitializeAnimationSpeeds()
    {
-	   // jumpAnimIdx is still 0 when this runs, so these two lines configure clip 0. Clip 0 is
-	   // then set again to Loop further down, so the jump clips 1 and 2 keep their default speed
-	   // and wrap mode.
-	   _character.animation[_animationClip[jumpAnimIdx].name].speed = jumpAnimSpeed;
-	   _character.animation[_animationClip[jumpAnimIdx].name].wrapMode = WrapMode.ClampForever;
+	   // Both jump clips, 1 and 2, get the jump speed and clamp wrap mode.
+	   _character.animation[_animationClip[1].name].speed = jumpAnimSpeed;
+	   _character.animation[_animationClip[1].name].wrapMode = WrapMode.ClampForever;
+	   _character.animation[_animationClip[2].name].speed = jumpAnimSpeed;
+	   _character.animation[_animationClip[2].name].wrapMode = WrapMode.ClampForever;
 	   _character.animation[_animationClip[4].name].speed = rollAnimSpeed;
 	   _character.animation[_animationClip[4].name].wrapMode = WrapMode.Once;
 	   _character.animation[_animationClip[0].name].speed = runAnimSpeed;
@@ -683,13 +685,14 @@ public class PlayerControllerScript : MonoBehaviour
 	}
 	/// <summary>
 	/// Flickers the character for 2 s: 10 cycles of 0.1 s visible and 0.1 s transparent. It then
-	/// restores the saved material and shader, so the skin ends up as it was before.
+	/// restores the character's own material, kept since SelectCharacter, so the skin ends up as it
+	/// was before even when two blinks overlap.
 	/// </summary>
 	IEnumerator blinkEffect()
 	{
 		if(charSelect == 0 || charSelect == 1)
 		{
-			Material charMat = _character.FindChild("low_poly3").gameObject.renderer.material;
+			Material charMat = charMaterial;
 			Shader charShader = _character.FindChild("low_poly3").gameObject.renderer.material.shader;
 			for(int i = 0; i < 10; i++)
 			{
@@ -703,7 +706,7 @@ public class PlayerControllerScript : MonoBehaviour
 		}
 		else
 		{
-			Material charMat = _character.FindChild("girl").gameObject.renderer.material;
+			Material charMat = charMaterial;
 			Shader charShader = _character.FindChild("girl").gameObject.renderer.material.shader;
 			for(int i = 0; i < 10; i++)
 			{

@@ -99,7 +99,7 @@ public class SwipeScript : MonoBehaviour {
 			     startPos = (Vector3)t.position;
 			  }
 			  // Touch swipes fire during the move, once per finger-down; startSwipe blocks further
-			  // swipes until the touch ends.
+			  // swipes until the touch ends or is cancelled.
 			  if(t.phase == TouchPhase.Moved && startSwipe == false)
 			  {
 				  
@@ -132,7 +132,7 @@ public class SwipeScript : MonoBehaviour {
 		         }
 			  }
 			}
-			if(t.phase == TouchPhase.Ended)
+			if(t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled)
 			{
 				startSwipe = false;
 			}

@@ -28,11 +28,12 @@ public class TapJoyEventListener : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Subscribing in Awake puts the handlers in place before Start sends the connect request.
+	/// Subscribing in OnEnable puts the handlers in place before Start sends the connect request,
+	/// and again each time the listener is enabled after OnDisable removed them.
 	/// </summary>
-	void Awake()
+	void OnEnable()
 	{
-		//Add Event Listeners on Awake
+		//Add Event Listeners on Enable
 		//Connect Callback Events
 		TapjoyPlugin.connectCallSucceeded += HandleTapjoyConnectSuccess;
 		TapjoyPlugin.connectCallFailed += HandleTapjoyConnectFailed;

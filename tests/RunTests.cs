@@ -41,6 +41,17 @@ namespace Tests
 			Assert.Equal(PlayerAnimations.Jump, Run.Controller.playerAnimation);
 			g.Run("wait 40", "swipe down");
 			Assert.Contains(Run.Controller.playerAnimation, new[] { PlayerAnimations.Roll, PlayerAnimations.Kick });
+
+			g.Run("wait 60");
+			Vector2 centre = new Vector2(Screen.width / 2, Screen.height / 2);
+			foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Moved, TouchPhase.Canceled })
+			{
+				Input.SetTouches(new Touch { phase = phase, position = phase == TouchPhase.Began ? centre : centre - new Vector2(200, 0) });
+				g.Run("wait 1");
+			}
+			Input.SetTouches();
+			g.Run("wait 10", "swipe left", "wait 10");
+			Assert.Equal(0, Run.Controller.playerLane);
 		}
 
 		[Fact]
@@ -118,6 +129,18 @@ namespace Tests
 			Assert.Equal(8, Game.Script<AudioSource>("Main Camera/AudioManager").played.Count);
 			Assert.Equal(0, Run.Score.coins);
 		}
+
+		[Fact]
+		public void PoolsWithNothingFreePlaceNothing()
+		{
+			using var g = Run.Start();
+			g.Run("wait 10");
+			foreach (GameObject o in Run.Pool._obstaclePoolArr.Concat(Run.Pool._powerUpsPoolArr)) o.SetActiveRecursively(true);
+			Vector3[] placed = Run.Pool._obstaclePoolArr.Concat(Run.Pool._powerUpsPoolArr).Select(o => o.transform.position).ToArray();
+			Run.Pool.SelectAndPlaceObstacles(3, Run.Player);
+			Assert.True(System.Threading.Tasks.Task.Run(() => Run.Pool.SelectAndPlacePowerUps(Run.Ahead(30), Quaternion.identity)).Wait(2000), "no free power-up ends the search");
+			Assert.Equal(placed, Run.Pool._obstaclePoolArr.Concat(Run.Pool._powerUpsPoolArr).Select(o => o.transform.position));
+		}
 	}
 }
 
@@ -182,10 +205,14 @@ namespace Tests
 			using var g = Run.Start();
 			g.Run("wait 30");
 			GameObject zombie = Run.Zombie(18);
-			g.Run("swipe down", "wait 30");
+			g.Run("swipe down");
+			Assert.Equal(PlayerAnimations.Roll, Run.Controller.playerAnimation);
+			g.Run("wait 30");
 			Assert.Equal(15, Run.Score.coins);
 			Assert.True(zombie.rigidbody.velocity.sqrMagnitude > 0, "knocked away");
 			Assert.Equal(GameState.GameRunning, Run.Main.gameState);
+			g.Run("wait 10");
+			Assert.Equal(PlayerAnimations.Run, Run.Controller.playerAnimation);
 		}
 
 		[Fact]
@@ -259,6 +286,33 @@ namespace Tests
 			Assert.Equal(PlayerState.Ordinary, Run.Main.playerStateTwo);
 			Assert.False(Game.Active("UI Root/GamePlayHUD/SecondProgressBar"));
 			Assert.Equal("1x", Game.Text("UI Root/GamePlayHUD/MultiplyerLabel"));
+		}
+
+		[Fact]
+		public void TakingAnActivePowerUpAgainStartsItsTimeAfresh()
+		{
+			using var g = Run.Start();
+			g.Run("wait 30");
+			Run.PowerUp("Multiplier", 8);
+			g.Run("wait 240");
+			Run.PowerUp("Multiplier", 8);
+			g.Run("wait 240");
+			Assert.Equal(PlayerState.DoubleScorer, Run.Main.playerState);
+			Assert.Equal(PlayerState.Ordinary, Run.Main.playerStateTwo);
+			g.Run("wait 240");
+			Assert.Equal(PlayerState.Ordinary, Run.Main.playerState);
+		}
+
+		[Fact]
+		public void ShieldAndSprintEndingTogetherLeaveTheCharacterAsItWas()
+		{
+			using var g = Run.Start();
+			g.Run("wait 30");
+			Material skin = Game.Find("Main Player/animation/low_poly3").renderer.material;
+			Run.PowerUp("Shield", 8);
+			Run.PowerUp("Sprinter", 15.5f);
+			g.Run("wait 600");
+			Assert.Same(skin, Game.Find("Main Player/animation/low_poly3").renderer.material);
 		}
 	}
 }

@@ -240,6 +240,7 @@ namespace UnityEngine
 		}
 
 		internal static void Invoke(MonoBehaviour mb, string method, float delay) => invokes.Add((mb, method, Time.time + delay));
+		internal static void CancelInvoke(MonoBehaviour mb, string method) => invokes.RemoveAll(i => i.mb == mb && i.method == method);
 
 		static void RunInvokes()
 		{

@@ -162,6 +162,7 @@ namespace UnityEngine
 		internal bool awoken, started;
 
 		public void Invoke(string methodName, float time) => Engine.Invoke(this, methodName, time);
+		public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
 		public Coroutine StartCoroutine(string methodName) => Engine.StartCoroutine(this, Engine.Call(this, methodName, null, true) as IEnumerator);
 	}
