@@ -184,11 +184,11 @@ public class ObjectPoolingScript : MonoBehaviour
 			randomArr = originalRandom;
 		}
 		
+		//if every candidate is in use (active in scene) there is none to place.
+		if(System.Array.TrueForAll(randomArr, idx => _powerUpsPoolArr[idx].active)) return null;
 		//choose random index from the selected random array.
 		int selectedRndIdx = RandomNumber(randomArr);
 		
-		//if every candidate is in use (active in scene) there is none to place.
-		if(System.Array.TrueForAll(randomArr, idx => _powerUpsPoolArr[idx].active)) return null;
 		//if selected random index's object is in use (active in scene)
 		//then re-select the random index.
 		//repeat this process until we get gameobject which is not in use.
