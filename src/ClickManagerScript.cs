@@ -57,11 +57,11 @@ public class ClickManagerScript : MonoBehaviour
 		
 		// The date is kept as MM/dd/yyyy text, so the bonus is granted once for each local
 		// calendar day that differs from the saved one, including a clock set backwards.
-		string previousDate = DateTime.Now.ToString("MM/dd/yyyy");
-		if (!PlayerPrefs.GetString("Todaydate").Equals (previousDate)) {
+		string todayDate = DateTime.Now.ToString("MM/dd/yyyy");
+		if (!PlayerPrefs.GetString("Todaydate").Equals (todayDate)) {
 			scoreScript.SaveCoins(500);
 			DailyToken("500  Coins  Added");
-			PlayerPrefs.SetString("Todaydate",previousDate);
+			PlayerPrefs.SetString("Todaydate",todayDate);
 		}
 		// Only sources that exist when Start runs are captured; later ones are not muted or
 		// unmuted by the sound toggle.

@@ -32,7 +32,7 @@ public class MainMenuBackHandleScript: MonoBehaviour {
 	{
 		// Back stays disabled for 1 s after the menu opens, so the press that opened it cannot
 		// also quit.
-		StartCoroutine("WaitAndPrint");
+		StartCoroutine("EnableBackAfterDelay");
 	}
 	
 	void OnDisable()
@@ -40,7 +40,7 @@ public class MainMenuBackHandleScript: MonoBehaviour {
 		backValue=false;
 	}
 	
-	IEnumerator WaitAndPrint() {
+	IEnumerator EnableBackAfterDelay() {
 		yield return new WaitForSeconds(1f);
 		backValue=true;
 	}

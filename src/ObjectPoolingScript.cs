@@ -167,7 +167,7 @@ public class ObjectPoolingScript : MonoBehaviour
 	private GameObject SelectPowerUpsFromPool()
 	{
 		//Array of possible powerup values while shield or sprint is active.
-		int[] screenshotRandom = new int[] {1,2,3};
+		int[] noShieldOrSprintRandom = new int[] {1,2,3};
 
 		//Array of all possible powerup values.
 		int[] originalRandom = new int[] {0,1,2,3,4};
@@ -177,7 +177,7 @@ public class ObjectPoolingScript : MonoBehaviour
 		//condition is true while the player is invincible or sprinting.
 		if(mainScript.playerState == PlayerState.Invincible || mainScript.playerStateTwo == PlayerState.Invincible || mainScript.playerState == PlayerState.Sprinter || mainScript.playerStateTwo == PlayerState.Sprinter)
 		{
-			randomArr = screenshotRandom;
+			randomArr = noShieldOrSprintRandom;
 		}
 		else
 		{

@@ -59,14 +59,14 @@ public class PurchaseStoreScript : MonoBehaviour
 		//User has to have atleast 3 coins to deduct his coins.
 		if(scoreManager.GetCoins() > 2)
 		{
-			int fineCoins = _coins;
+			int price = _coins;
 			//deduction of coins e.g:- if user has 300 and magnet requires 2 then 
 			//300-2 = 298 is the answer so return 298 coins back to the function for deduction.
 			_coins = scoreManager.GetCoins() - _coins; 
 			//Make sure deduction from users coin is not below zero
 			if(_coins >= 0 && GetMagnetTimeLevel() < 5)
 			{
-				CalculateCoinsForNinthMission(fineCoins);
+				CalculateCoinsForNinthMission(price);
 				scoreManager.SetCoins(_coins);
 				SaveMagnetLevel(1);
 			}
@@ -80,7 +80,7 @@ public class PurchaseStoreScript : MonoBehaviour
 		//User has to have atleast 3 coins to deduct his coins.
 		if(scoreManager.GetCoins() > 2)
 		{
-			int fineCoins = _coins;
+			int price = _coins;
 			//deduction of coins e.g:- if user has 300 and magnet requires 2 then 
 			//300-2 = 298 is the answer so return 298 coins back to the function for deduction.
 			_coins = scoreManager.GetCoins() - _coins; 
@@ -89,7 +89,7 @@ public class PurchaseStoreScript : MonoBehaviour
 			if(_coins >= 0 && GetShieldTimeLevel() < 5)
 			{
 				scoreManager.SetCoins(_coins);
-				CalculateCoinsForNinthMission(fineCoins);
+				CalculateCoinsForNinthMission(price);
 
 				SaveShieldLevel(1);
 			}
@@ -119,7 +119,7 @@ public class PurchaseStoreScript : MonoBehaviour
 		//User has to have atleast 3 coins to deduct his coins.
 		if(scoreManager.GetCoins() > 2)
 		{
-			int fineCoins = _coins;
+			int price = _coins;
 			//deduction of coins e.g:- if user has 300 and magnet requires 2 then 
 			//300-2 = 298 is the answer so return 298 coins back to the function for deduction.
 			_coins = scoreManager.GetCoins() - _coins; 
@@ -128,7 +128,7 @@ public class PurchaseStoreScript : MonoBehaviour
 			if(_coins >= 0 && GetCoinDoubleTimeLevel() < 5)
 			{
 				scoreManager.SetCoins(_coins);
-				CalculateCoinsForNinthMission(fineCoins);
+				CalculateCoinsForNinthMission(price);
 				SaveCoinDoubleLevel(1);
 			}
 		}
@@ -158,7 +158,7 @@ public class PurchaseStoreScript : MonoBehaviour
 		//User has to have atleast 3 coins to deduct his coins.
 		if(scoreManager.GetCoins() > 2)
 		{
-			int fineCoins = _coins;
+			int price = _coins;
 			//deduction of coins e.g:- if user has 300 and magnet requires 2 then 
 			//300-2 = 298 is the answer so return 298 coins back to the function for deduction.
 			_coins = scoreManager.GetCoins() - _coins; 
@@ -167,7 +167,7 @@ public class PurchaseStoreScript : MonoBehaviour
 			if(_coins >= 0 && GetSprintTimeLevel() < 5)
 			{
 				scoreManager.SetCoins(_coins);
-				CalculateCoinsForNinthMission(fineCoins);
+				CalculateCoinsForNinthMission(price);
 				SaveSprintLevel(1);
 			}
 		}
@@ -196,7 +196,7 @@ public class PurchaseStoreScript : MonoBehaviour
 		//User has to have atleast 3 coins to deduct his coins.
 		if(scoreManager.GetCoins() > 2)
 		{
-			int fineCoins = _coins;
+			int price = _coins;
 			//deduction of coins e.g:- if user has 300 and magnet requires 2 then 
 			//300-2 = 298 is the answer so return 298 coins back to the function for deduction.
 			_coins = scoreManager.GetCoins() - _coins; 
@@ -205,7 +205,7 @@ public class PurchaseStoreScript : MonoBehaviour
 			if(_coins >= 0 && GetScoreMultiplierTimeLevel() < 5)
 			{
 				scoreManager.SetCoins(_coins);
-				CalculateCoinsForNinthMission(fineCoins);
+				CalculateCoinsForNinthMission(price);
 
 				SaveScoreMultiplierLevel(1);
 			}
