@@ -75,8 +75,7 @@ public class ClickManagerScript : MonoBehaviour
 		if (FbButton != null) {
 			LikedFbButtonBg = FbButton.GetComponent<UISlicedSprite>();
 		}
-		AndroidJavaClass tempAndroidClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		mCurrentActivity = tempAndroidClass.GetStatic<AndroidJavaObject>("currentActivity"); 
+		mCurrentActivity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity"); 
 		mShareContext = new AndroidJavaClass("com.melrilin.sharingsdk.MainActivity");
 		// "restart" set by a restart button reloads the scene straight into gameplay, skipping the
 		// main menu.

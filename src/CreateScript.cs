@@ -89,8 +89,6 @@ public class CreateScript : MonoBehaviour {
 	}
 
 	int RandomPlatform(int[] arr) {
-		int g = Random.Range(0, arr.Length);
-
-		return arr[g];
+		return arr[Random.Range(0, arr.Length)];
 	}
 }

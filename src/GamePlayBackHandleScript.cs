@@ -22,8 +22,7 @@ public class GamePlayBackHandleScript : MonoBehaviour
 			AdMobAndroid.hideBanner(true);
 		}
 		
-		int ME = PlayerPrefs.GetInt ("ME");
-		SendLogEvents (ME);
+		SendLogEvents (PlayerPrefs.GetInt ("ME"));
 	}
 	
 	void Update()

@@ -96,8 +96,7 @@ public class MainScript: MonoBehaviour {
 			scoreManager.SaveScores(scoreManager.distance);
 			gameOver = true;
 			
-			int currentScore = scoreManager.distance;
-			SendScoreEventFlurry(currentScore);
+			SendScoreEventFlurry(scoreManager.distance);
 		}
 	}
 	

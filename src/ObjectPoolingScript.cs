@@ -381,7 +381,6 @@ public class ObjectPoolingScript : MonoBehaviour
 	
 	int RandomNumber(int[] arr)
 	{
-		int rand = Random.Range(0, arr.Length);
-		return arr[rand];
+		return arr[Random.Range(0, arr.Length)];
 	}
 }

@@ -252,7 +252,7 @@ public class PlayerControllerScript : MonoBehaviour
 				// UseCharacterControllerAccel resets gravity to 100 on the next grounded frame.
 				gravity = 500;
 			}
-			if(UnityEngine.Random.value > 0.5)
+			if(Random.value > 0.5)
 			{
 				playerAnimation = PlayerAnimations.Roll;
 				StartCoroutine(ResetAnimation(_character.animation[_animationClip[4].name].clip.length / rollAnimSpeed));
@@ -692,31 +692,29 @@ public class PlayerControllerScript : MonoBehaviour
 	{
 		if(charSelect == 0 || charSelect == 1)
 		{
-			Material charMat = charMaterial;
 			Shader charShader = _character.FindChild("low_poly3").gameObject.renderer.material.shader;
 			for(int i = 0; i < 10; i++)
 			{
-				_character.FindChild("low_poly3").gameObject.renderer.material =  charMat;
+				_character.FindChild("low_poly3").gameObject.renderer.material =  charMaterial;
 				yield return new WaitForSeconds(.1f);
 				_character.FindChild("low_poly3").gameObject.renderer.material =  transparentMat;
 				yield return new WaitForSeconds(.1f);
 			}
 			_character.FindChild("low_poly3").gameObject.renderer.material.shader = charShader;
-			_character.FindChild("low_poly3").gameObject.renderer.material =  charMat;
+			_character.FindChild("low_poly3").gameObject.renderer.material =  charMaterial;
 		}
 		else
 		{
-			Material charMat = charMaterial;
 			Shader charShader = _character.FindChild("girl").gameObject.renderer.material.shader;
 			for(int i = 0; i < 10; i++)
 			{
-				_character.FindChild("girl").gameObject.renderer.material =  charMat;
+				_character.FindChild("girl").gameObject.renderer.material =  charMaterial;
 				yield return new WaitForSeconds(.1f);
 				_character.FindChild("girl").gameObject.renderer.material =  transparentMat;
 				yield return new WaitForSeconds(.1f);
 			}
 			_character.FindChild("girl").gameObject.renderer.material.shader = charShader;
-			_character.FindChild("girl").gameObject.renderer.material =  charMat;
+			_character.FindChild("girl").gameObject.renderer.material =  charMaterial;
 		}
 	}
 }

@@ -32,8 +32,7 @@ public class PowerRangeScript : MonoBehaviour {
 						col.gameObject.SetActiveRecursively ( false );		
 		}
 		if ( col.tag=="Zombie" ) {
-						GameObject zombie = col.gameObject;
-						StartCoroutine ( DisableZombie ( zombie ) );
+						StartCoroutine ( DisableZombie ( col.gameObject ) );
 		}
 	}
 	IEnumerator DisableZombie ( GameObject zombie ) {

@@ -438,8 +438,7 @@ public class StoreScript : MonoBehaviour {
 	/// </summary>
 	int CoinsRequired(int level)
 	{
-		int CoinsRequired = level;
-		switch(CoinsRequired)
+		switch(level)
 		{
 	case 0:
 		return 500;

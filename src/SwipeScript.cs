@@ -96,14 +96,14 @@ public class SwipeScript : MonoBehaviour {
 			  Touch t = Input.touches[0];
 			  if(t.phase == TouchPhase.Began)
 			  {
-			     startPos = (Vector3)t.position;
+			     startPos = t.position;
 			  }
 			  // Touch swipes fire during the move, once per finger-down; startSwipe blocks further
 			  // swipes until the touch ends or is cancelled.
 			  if(t.phase == TouchPhase.Moved && startSwipe == false)
 			  {
 				  
-				 EndPos = (Vector3)t.position;
+				 EndPos = t.position;
 				 mousePos = EndPos - startPos;
 				 // Dividing by screen size makes the threshold the same on any resolution; 0.00005
 				 // is roughly 0.7% of the screen diagonal.
@@ -162,10 +162,7 @@ public class SwipeScript : MonoBehaviour {
 					// direction.
 					if (isSwipe && gestureTime < maxSwipeTime && gestureDist > minSwipeDist) {
 						Vector2 direction = touch.position - fingerStartPos;
-						Vector2 swipeType = Vector2.zero;
-
 						if (Mathf.Abs(direction.x)>Mathf.Abs(direction.y)) {
-							swipeType = Vector2.right * Mathf.Sign(direction.x);
 							if(Mathf.Sign(direction.x) == 1)
 							{
 							  swipeDirection = SwipeDirection.RIGHT;
@@ -173,7 +170,6 @@ public class SwipeScript : MonoBehaviour {
 							  swipeDirection = SwipeDirection.LEFT;
 							}
 						} else {
-							swipeType = Vector2.up * Mathf.Sign(direction.y);
 							if(Mathf.Sign(direction.y) == 1)
 							{
 							  swipeDirection = SwipeDirection.UP;							 

@@ -35,7 +35,7 @@ public class WaypointsScript : MonoBehaviour {
 		   zombieCount = 1;
 		}else
 		{
-		   zombieCount = Random.Range ((int)1,(int)3);
+		   zombieCount = Random.Range (1,3);
 		}
 		
 		if(poolingScript.tutorialEnabled)
@@ -104,7 +104,7 @@ public class WaypointsScript : MonoBehaviour {
 			{
 			   for(int i = 0;i < zombieCount;++i)
 			   {
-			      Instantiate(zombie,_checkPoint.transform.position + _checkPoint.transform.forward * (float)(14 - (i * 45)) + _checkPoint.transform.right * poolingScript._obstaclePos[Random.Range(0,3)] + new Vector3 (0,0,0),_checkPoint.transform.rotation);
+			      Instantiate(zombie,_checkPoint.transform.position + _checkPoint.transform.forward * (14 - (i * 45)) + _checkPoint.transform.right * poolingScript._obstaclePos[Random.Range(0,3)],_checkPoint.transform.rotation);
 			   }
 			   // The next zombie platform is 2 or 3 platforms ahead.
 			   mainScript.generateZombiePlat += Random.Range(2,4);
@@ -129,8 +129,7 @@ public class WaypointsScript : MonoBehaviour {
 		  
 		    else if(poolingScript.FetchEmptyLane > 0 && poolingScript.FetchEmptyLane % 5 == 0)
 		    {
-			  int idx = poolingScript._numIdx;
-			  poolingScript.PlaceCoinPattern(_checkPoint.transform.position + _checkPoint.transform.right * _changePlayerPosX[idx],_checkPoint.transform.rotation);
+			  poolingScript.PlaceCoinPattern(_checkPoint.transform.position + _checkPoint.transform.right * _changePlayerPosX[poolingScript._numIdx],_checkPoint.transform.rotation);
 		    }else if(poolingScript.FetchEmptyLane > 0 && poolingScript.FetchEmptyLane % 2 == 0)
 		    {
 			  poolingScript.SelectAndPlaceObstacles(randValue,_checkPoint);		

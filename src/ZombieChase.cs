@@ -65,7 +65,6 @@ public class ZombieChase : MonoBehaviour {
 						} else {
 							playeridle -= player.transform.forward *8;				
 						}
-						Vector3 end = Vector3.right * 5;
 						transform.position = Vector3.MoveTowards ( transform.position , playeridle , 10 * Time.deltaTime);
 		}
 				
