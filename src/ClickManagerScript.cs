@@ -42,7 +42,7 @@ public class ClickManagerScript : MonoBehaviour
 	private string FLURRY_API_KEY = "YOUR_FLURRY_API_KEY";
 	public NerdFlurry mNerdFlurry;
 	public static AndroidJavaObject mCurrentActivity = null;
-	private bool shareButtonBool;
+	private bool settingsGridOpen;
 	public static AndroidJavaClass mShareContext;
 	// below string variable is variable is used for multiple public sharing like coomon for all app and add
 	string shareCommon = "Hey Friend Download This Awesome Temple Zombie Runner Game for Free  Click Here :-     https://play.google.com/store/apps/details?id=com.norsavel.templezombierunner";
@@ -165,17 +165,17 @@ public class ClickManagerScript : MonoBehaviour
 	public void settinsclick(){
 		// Toggles the settings grid between its open and closed positions; the flag must match the
 		// grid's actual position.
-		if(shareButtonBool==false)
+		if(settingsGridOpen==false)
 		{
 			TweenPosition.Begin(bgGrid.gameObject, 0.5f, new Vector3(0.0f, 1.81496f, 0.0f));
 			TweenPosition.Begin(grid.gameObject, 0.5f, new Vector3(0.0f, 1.81496f, 0.0f));
-			shareButtonBool = true;
+			settingsGridOpen = true;
 		}
 		else
 		{
 			TweenPosition.Begin(bgGrid.gameObject, 0.5f, new Vector3(0.0f, -137.095f, 0.0f));
 			TweenPosition.Begin(grid.gameObject, 0.5f, new Vector3(0.0f, -137.095f, 0.0f));
-			shareButtonBool = false;
+			settingsGridOpen = false;
 		}
 	}
 	

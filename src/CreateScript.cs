@@ -45,27 +45,27 @@ public class CreateScript : MonoBehaviour {
 			platformNo += 1;
 
 		} else {
-			int wayC = 0;
-			Vector3 zC = lastPlatform.transform.FindChild("JoinPoint").position;
+			int waypointId = 0;
+			Vector3 joinPos = lastPlatform.transform.FindChild("JoinPoint").position;
 
-			zC = new Vector3(zC.x, 0, zC.z);
+			joinPos = new Vector3(joinPos.x, 0, joinPos.z);
 
-			Vector3 yC = lastPlatform.transform.FindChild("JoinPoint").eulerAngles;
+			Vector3 joinAngles = lastPlatform.transform.FindChild("JoinPoint").eulerAngles;
 
 			// The name is read before lastPlatform is replaced, because the waypoint id of the new
 			// piece depends on the previous piece; Substring throws if that name is shorter than
 			// three characters.
 			if (lastPlatform.name.Substring(0, 3) == "New") {
-				wayC = 1;
+				waypointId = 1;
 			} else {
-				wayC = 0;
+				waypointId = 0;
 			}
 
-			lastPlatform = (GameObject) Instantiate(environment[platformID], zC, Quaternion.identity);
-			lastPlatform.transform.eulerAngles = yC;
+			lastPlatform = (GameObject) Instantiate(environment[platformID], joinPos, Quaternion.identity);
+			lastPlatform.transform.eulerAngles = joinAngles;
 
-			if (wayC == 1) {
-				lastPlatform.transform.FindChild("StartPoint").GetComponent<WaypointsScript>().id = wayC;
+			if (waypointId == 1) {
+				lastPlatform.transform.FindChild("StartPoint").GetComponent<WaypointsScript>().id = waypointId;
 			}
 
 			platformNo += 1;

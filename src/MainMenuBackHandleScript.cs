@@ -51,12 +51,10 @@ public class MainMenuBackHandleScript: MonoBehaviour {
 			// back exit, until the player has opened the rate link.
 			if( PlayerPrefs.GetInt("rateapp")%2==0 && PlayerPrefs.GetInt("rateapp")!=0 && !PlayerPrefs.GetString("ratequit").Equals("yes") && backValue==true){
 				backValue=false;
-				int a=PlayerPrefs.GetInt("rateapp")+1;
-				PlayerPrefs.SetInt("rateapp",a);
+				PlayerPrefs.SetInt("rateapp",PlayerPrefs.GetInt("rateapp")+1);
 				RateDialogBox.SetActiveRecursively(true);
 			} else if (backValue==true) {
-				int a=PlayerPrefs.GetInt("rateapp")+1;
-				PlayerPrefs.SetInt("rateapp",a);
+				PlayerPrefs.SetInt("rateapp",PlayerPrefs.GetInt("rateapp")+1);
 				backValue=false;
 				clickManager.mNerdFlurry.EndSession();
 				Application.Quit();

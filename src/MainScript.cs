@@ -89,7 +89,7 @@ public class MainScript: MonoBehaviour {
 			scoreLabel.text = scoreManager.distance.ToString();
 			coinLabel.text = scoreManager.coins.ToString();
 			//send distance of gameover 
-			scoreManager.GetLocalScoreData(scoreManager.distance);
+			scoreManager.SaveLocalScoreData(scoreManager.distance);
 			//save the current coins
 			scoreManager.SaveCoins(scoreManager.coins);
 			//save the distance

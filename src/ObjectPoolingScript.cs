@@ -9,7 +9,7 @@ public class ObjectPoolingScript : MonoBehaviour
 	public GameObject _coinPrefab;
 	private int countEmptyInterval = 0;
 	private int countPatternInterval = 0;
-	private int powerVal ;
+	private int countPowerUpInterval ;
 	public float[] _obstaclePos=new float[] {0.0f,-5.5f, 5.5f};
 	public int _numIdx;
 	public GameObject[] _obstaclePoolArr;
@@ -256,12 +256,12 @@ public class ObjectPoolingScript : MonoBehaviour
 	//once powerup is placed.
 	public void CountPowerUpOccurences()
 	{
-		powerVal = powerVal+1;
+		countPowerUpInterval = countPowerUpInterval+1;
 	}
 	//Fetch the available accumulated occurence rate.
 	public int FetchPowerUpOccurence
 	{
-		get{return powerVal;}
+		get{return countPowerUpInterval;}
 	}
 	
 	//Check Empty Lane's rate of occurence everytime we call this function.

@@ -395,9 +395,9 @@ public class PlayerControllerScript : MonoBehaviour
 				|| mainScript.playerState == PlayerState.Invincible || mainScript.playerStateTwo == PlayerState.Invincible || playerAnimation == PlayerAnimations.Kick)
 			{
 				Vector3 dir = (_collider.transform.up + _collider.transform.forward*8f).normalized;
-				Vector3 dir1 = _collider.transform.right;
+				Vector3 torqueAxis = _collider.transform.right;
 				_collider.rigidbody.AddForce(dir*10000);
-				_collider.rigidbody.AddTorque(dir1*500);
+				_collider.rigidbody.AddTorque(torqueAxis*500);
 				scoreManager.CoinsCollected(15);	
 				scoreManager.LukaHit(1);
 			}

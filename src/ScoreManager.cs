@@ -64,7 +64,7 @@ public class ScoreManager : MonoBehaviour {
 	/// which sits at index 0 after the ascending sort. A score of zero cannot be told apart from an
 	/// empty slot.
 	/// </summary>
-	public void GetLocalScoreData(int _score)
+	public void SaveLocalScoreData(int _score)
 	{
 		bool toSort = false;
 		for(int i= 0;i < 3 ;i ++)
@@ -206,9 +206,9 @@ public class ScoreManager : MonoBehaviour {
 		return (PlayerPrefs.GetInt("ME"));
 	}
 	
-	private void SetMission(int charIdx)
+	private void SetMission(int missionNum)
 	{
-		PlayerPrefs.SetInt("MISSION",charIdx);
+		PlayerPrefs.SetInt("MISSION",missionNum);
 	}
 	
 	public int GetMissionNumber()

@@ -116,11 +116,11 @@ public class StoreScript : MonoBehaviour {
 	{
 		// CoinsRequired returns 5000 only for levels outside 0 to 4, so an empty label marks a
 		// fully upgraded power-up.
-		int Changecoins = CoinsRequired(purchaseValue.GetSprintTimeLevel());
-		if(Changecoins == 5000)
+		int requiredCoins = CoinsRequired(purchaseValue.GetSprintTimeLevel());
+		if(requiredCoins == 5000)
 			BoostScoreLabel.text = string.Empty;
 		else
-		BoostScoreLabel.text = Changecoins.ToString();
+		BoostScoreLabel.text = requiredCoins.ToString();
 	}
 	
 	public void DeductCoinsForBoost()
@@ -140,11 +140,11 @@ public class StoreScript : MonoBehaviour {
 	//for coindoubler
 	public void ShowRequiredCoinsForCoindoubler()
 	{
-		int Changecoins = CoinsRequired(purchaseValue.GetCoinDoubleTimeLevel());
-		if(Changecoins == 5000)
+		int requiredCoins = CoinsRequired(purchaseValue.GetCoinDoubleTimeLevel());
+		if(requiredCoins == 5000)
 			CoinDoublerScoreLabel.text = string.Empty;
 		else
-		CoinDoublerScoreLabel.text = Changecoins.ToString();
+		CoinDoublerScoreLabel.text = requiredCoins.ToString();
 	}
 	
 	public void DeductCoinsForCoindoubler()
@@ -161,11 +161,11 @@ public class StoreScript : MonoBehaviour {
 	
 	public void ShowRequiredCoinsForMagnet()
 	{
-		int Changecoins = CoinsRequired(purchaseValue.GetMagnetTimeLevel());
-		if(Changecoins == 5000)
+		int requiredCoins = CoinsRequired(purchaseValue.GetMagnetTimeLevel());
+		if(requiredCoins == 5000)
 			MagnetScoreLabel.text = string.Empty;
 		else
-		MagnetScoreLabel.text = Changecoins.ToString();
+		MagnetScoreLabel.text = requiredCoins.ToString();
 	}
 	
 	public void DeductCoinsForMagnet()
@@ -182,11 +182,11 @@ public class StoreScript : MonoBehaviour {
 	//for Multiplyer
 	public void ShowRequiredCoinsForMultiplyer()
 	{
-		int Changecoins = CoinsRequired(purchaseValue.GetScoreMultiplierTimeLevel());
-		if(Changecoins == 5000)
+		int requiredCoins = CoinsRequired(purchaseValue.GetScoreMultiplierTimeLevel());
+		if(requiredCoins == 5000)
 			MultiplyerScoreLabel.text = string.Empty;
 		else
-		MultiplyerScoreLabel.text = Changecoins.ToString();
+		MultiplyerScoreLabel.text = requiredCoins.ToString();
 	}
 	
 	public void DeductCoinsForMultiplyer()
@@ -221,11 +221,11 @@ public class StoreScript : MonoBehaviour {
 	
 	public void ShowRequiredCoinsForShield()
 	{
-		int Changecoins = CoinsRequired(purchaseValue.GetShieldTimeLevel());
-		if(Changecoins == 5000)
+		int requiredCoins = CoinsRequired(purchaseValue.GetShieldTimeLevel());
+		if(requiredCoins == 5000)
 			ShieldScoreLabel.text = string.Empty;
 		else
-		ShieldScoreLabel.text = Changecoins.ToString();
+		ShieldScoreLabel.text = requiredCoins.ToString();
 	}
 	
 	public void DeductCoinsForShield()

@@ -192,10 +192,10 @@ namespace Tests
 		public void TheScoreTableKeepsTheThreeBestWithTheirDates()
 		{
 			using var g = Game.AtMenu("0highscore=100", "0date=a", "1highscore=300", "1date=b", "2highscore=500", "2date=c");
-			Run.Score.GetLocalScoreData(200);
+			Run.Score.SaveLocalScoreData(200);
 			Assert.Equal(new[] { 200, 300, 500 }, new[] { 0, 1, 2 }.Select(i => PlayerPrefs.GetInt(i + "highscore")));
 			Assert.Equal("b", PlayerPrefs.GetString("1date"));
-			Run.Score.GetLocalScoreData(50);
+			Run.Score.SaveLocalScoreData(50);
 			Assert.Equal(200, PlayerPrefs.GetInt("0highscore"));
 		}
 
