@@ -123,13 +123,11 @@ namespace UnityEngine
 
 		static bool Running(MonoBehaviour mb) => !mb.destroyed && mb.enabled && mb.gameObject.active && mb.awoken;
 
-		/// <summary>Sends a message to every active script that has the method; returns how many had it.</summary>
-		public static int Broadcast(string method, object arg = null)
+		/// <summary>Sends a message to every active script that has the method.</summary>
+		public static void Broadcast(string method, object arg = null)
 		{
-			int n = 0;
 			foreach (MonoBehaviour mb in Behaviours())
-				if (Running(mb) && Find(mb.GetType(), method) != null) { n++; Call(mb, method, arg); }
-			return n;
+				if (Running(mb)) Call(mb, method, arg);
 		}
 
 		public static bool Handles(MonoBehaviour mb, string method) => Find(mb.GetType(), method) != null;

@@ -23,9 +23,7 @@ namespace UnityEngine
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.N + b.N);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.N - b.N);
-		public static Vector3 operator -(Vector3 a) => new Vector3(-a.N);
 		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.N * d);
-		public static Vector3 operator *(float d, Vector3 a) => new Vector3(a.N * d);
 		public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.N / d);
 
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => new Vector3(SN.Vector3.Lerp(a.N, b.N, Mathf.Clamp01(t)));
@@ -46,8 +44,6 @@ namespace UnityEngine
 			if (m < 1e-10f) return 0f;
 			return (float)(System.Math.Acos(Mathf.Clamp(Dot(from, to) / m, -1f, 1f)) * 180.0 / System.Math.PI);
 		}
-
-		public override string ToString() => string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
 	}
 
 	public struct Vector2
@@ -55,15 +51,11 @@ namespace UnityEngine
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 		public static Vector2 zero => new Vector2(0, 0);
-		public static Vector2 right => new Vector2(1, 0);
-		public static Vector2 up => new Vector2(0, 1);
 		public float sqrMagnitude => x * x + y * y;
 		public float magnitude => (float)System.Math.Sqrt(sqrMagnitude);
 		public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
 		public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
-		public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
 		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
-		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 	}
 
 	public struct Quaternion
@@ -127,7 +119,6 @@ namespace UnityEngine
 		public static int seed { set { rng = new System.Random(value); } }
 		/// <summary>A whole number from min up to, but not including, max.</summary>
 		public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
-		public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
 		public static float value => (float)rng.NextDouble();
 	}
 }

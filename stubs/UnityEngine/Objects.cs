@@ -19,7 +19,6 @@ namespace UnityEngine
 			return ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) => !(a == b);
-		public static implicit operator bool(Object o) => o != null;
 		public override bool Equals(object o) => o is Object u ? this == u : o is null && this == null;
 		public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
 		internal Object ShallowCopy() => (Object)MemberwiseClone();
@@ -205,7 +204,6 @@ namespace UnityEngine
 			}
 		}
 		public Transform root => _parent == null ? this : _parent.root;
-		public int childCount => children.Count;
 		public Transform GetChild(int index) => children[index];
 		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 

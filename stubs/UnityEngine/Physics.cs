@@ -35,16 +35,11 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider { }
 
-	public class Collision
-	{
-		public Collider collider;
-		public GameObject gameObject => collider.gameObject;
-	}
+	public class Collision { }
 
 	public class ControllerColliderHit
 	{
 		public Collider collider { get; internal set; }
-		public GameObject gameObject => collider.gameObject;
 		public Transform transform => collider.transform;
 	}
 

@@ -68,7 +68,6 @@ namespace UnityEngine
 
 		static string Name(KeyCode k) => k.ToString().ToLowerInvariant();
 		public static bool GetKey(string name) => held.Contains(name.ToLowerInvariant());
-		public static bool GetKey(KeyCode key) => GetKey(Name(key));
 		public static bool GetKeyDown(string name) => down.Contains(name.ToLowerInvariant());
 		public static bool GetKeyDown(KeyCode key) => GetKeyDown(Name(key));
 		public static bool GetKeyUp(string name) => up.Contains(name.ToLowerInvariant());
@@ -81,13 +80,12 @@ namespace UnityEngine
 		public static Touch[] touches => touchList.ToArray();
 	}
 
-	/// <summary>Kept as key=value lines in the file at PlayerPrefs.FilePath, written on each change.</summary>
+	/// <summary>Kept as key=value lines in the file given to Load, written on each change.</summary>
 	public static class PlayerPrefs
 	{
 		static readonly Dictionary<string, string> values = new Dictionary<string, string>();
 		static string path;
 
-		public static string FilePath => path;
 		/// <summary>Host: reads the preferences kept in this file (none yet if it is missing).</summary>
 		public static void Load(string file)
 		{

@@ -36,7 +36,6 @@ namespace UnityEngine
 		public bool enabled = true;
 		public Material material = new Material();
 		internal bool visible;
-		public bool isVisible => visible;
 		internal override void OnCopied() => material = material.Copy();
 	}
 
